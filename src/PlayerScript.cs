@@ -1,0 +1,6 @@
+using UnityEngine;
+
+public class PlayerScript : MonoBehaviour 
+{
+	public int health = 100;
+}
