@@ -84,9 +84,7 @@ using System;
 	}
 
 	public static void beginSignIn(){
-		// isSignedIn() is evaluated before the platform check, so on other platforms this call
-		// reaches a null googlePlayObject.
-		if (!isSignedIn () && Application.platform == RuntimePlatform.Android) {
+		if (Application.platform == RuntimePlatform.Android && !isSignedIn ()) {
 			googlePlayObject.Call("beginSignIn");	
 		}
 	}

@@ -70,6 +70,18 @@ public class LevelSelectionTests
 		GameObject.Find("GooglePlayCenter").SendMessage("hasSignInErrorEventListener");
 		Assert.Equal(1, failed);
 		Assert.Equal(1, errors);
+
+		// Off Android the Java object is never made, and sign-in does nothing.
+		Application.platform = RuntimePlatform.WindowsEditor;
+		GooglePlayCenterWrapper.googlePlayObject = null;
+		try
+		{
+			GooglePlayCenterWrapper.beginSignIn();
+		}
+		finally
+		{
+			Application.platform = RuntimePlatform.Android;
+		}
 	}
 
 	[Fact]

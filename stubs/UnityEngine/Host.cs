@@ -172,12 +172,13 @@ namespace UnityEngine
 
 	public enum RuntimePlatform
 	{
-		Android
+		Android,
+		WindowsEditor
 	}
 
 	public static class Application
 	{
-		public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+		public static RuntimePlatform platform = RuntimePlatform.Android;
 
 		// The scene is swapped at the end of the frame.
 		public static void LoadLevel(string name)
