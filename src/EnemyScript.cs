@@ -53,8 +53,11 @@ public class EnemyScript : MonoBehaviour
 				}
 				else if(animToPlay == 2)
 				{
+					// Started once: the lying clip is queued behind the lay-down clip, which a
+					// crossfade every frame would cut off.
 					animation.CrossFade("From_standing_to_layDown");
-					animation.CrossFade("Fire_lying", 1f);
+					animation.CrossFadeQueued("Fire_lying", 1f);
+					animToPlay = 0;
 				}
 			}
 			else

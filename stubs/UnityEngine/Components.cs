@@ -216,6 +216,12 @@ namespace UnityEngine
 			current = animation;
 		}
 
+		// Clips take no time here, so a queued clip starts at once.
+		public void CrossFadeQueued(string animation, float fadeLength)
+		{
+			current = animation;
+		}
+
 		public void Play(string animation)
 		{
 			current = animation;
