@@ -15,7 +15,7 @@ public class Dinosaur2Script : MonoBehaviour
 	private GameController controller;
 	public GameObject bloodSplatters;
 
-	private bool tmp;
+	private bool isDead;
 
 	// Use this for initialization
 	void Start () 
@@ -33,9 +33,9 @@ public class Dinosaur2Script : MonoBehaviour
 
 		if(HP <= 0)
 		{
-			if (!tmp)
+			if (!isDead)
 			{
-				tmp = true;
+				isDead = true;
 			}
 
 			speed = 0;

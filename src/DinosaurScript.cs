@@ -16,7 +16,7 @@ public class DinosaurScript : MonoBehaviour
 	private GameController controller;
 	public GameObject bloodSplatters;
 
-	private bool tmp;
+	private bool isDead;
 
 	// Use this for initialization
 	void Start () 
@@ -35,9 +35,9 @@ public class DinosaurScript : MonoBehaviour
 
 		if(HP <= 0)
 		{
-			if (!tmp)
+			if (!isDead)
 			{
-				tmp = true;
+				isDead = true;
 			}
 
 			speed = 0;
